@@ -2,6 +2,7 @@ using SmartLocalization;
 using System;
 using TMPro;
 using UnityEngine;
+using UnityEngine.Apple.ReplayKit;
 using UnityEngine.SocialPlatforms;
 
 /// <summary>
@@ -242,6 +243,7 @@ public class ExtInit : MonoBehaviour
 
     public void ShowGC()
     {
+        ShowLeaderboards();
     }
 
     #region 分享功能
@@ -330,6 +332,11 @@ public class ExtInit : MonoBehaviour
 
     public void RestoreIAP()
     {
+        foreach (string id in iapIDs)
+        {
+            if (AppStore.Owns(id))
+                RemoveAds();
+        }
     }
 
 
@@ -337,6 +344,7 @@ public class ExtInit : MonoBehaviour
 
     public void ShowCrossPromo()
     {
+        UnityHelper.Unity_PromoteHT();
     }
 
     public void ReportScore(double score, string lb)
@@ -345,5 +353,7 @@ public class ExtInit : MonoBehaviour
 
     public void StopRecording()
     {
+        if (ReplayKit.isRecording)
+            ReplayKit.StopRecording();
     }
 }

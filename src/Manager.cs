@@ -1,5 +1,6 @@
 using DG.Tweening;
 using UnityEngine;
+using UnityEngine.Apple.ReplayKit;
 
 public class Manager : MonoBehaviour
 {
@@ -226,6 +227,8 @@ public class Manager : MonoBehaviour
         checkpointOriginalPos   = checkpoint.GetComponent<RectTransform>().anchoredPosition;
         currCheckpointCount     = 0;
         nextCheckpoint          = checkpointEvery;
+        if (mustRecord)
+            StartRecording();
 
         // Waiting briefly before the fade gives Awake-placed objects a frame to settle.
         yield return new WaitForSeconds(0.1f);
@@ -235,6 +238,7 @@ public class Manager : MonoBehaviour
 
     public void StartRecording()
     {
+        ReplayKit.StartRecording();
     }
 
     public void PlaceSkyObjects()

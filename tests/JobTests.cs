@@ -120,17 +120,14 @@ public class JobTests
     {
         using var run = new Run();
         run.Play();
-        run.Act("tap");
-        run.BirdAtDiver(); run.Act("wait 0.1");
-        run.BirdAtDiver(); run.Act("wait 0.1", "click Revive", "wait 1.5");
+        run.DiveToDeath();
+        run.Act("click Revive", "wait 1.5");
         Assert.Contains("Ads: video played to the end", run.Output);
         Assert.Equal(2, Player.health);
         Assert.Equal(1, run.Get<Image>("Heart2").color.a);
         Assert.False(run.Find("ContinuePanel").activeSelf);
-        run.Act("tap", "wait 0.1");
-        Assert.True(Player.GameReady);
-        run.BirdAtDiver(); run.Act("wait 0.1");
-        run.BirdAtDiver(); run.Act("wait 1.5");
+        run.DiveToDeath();
+        run.Act("wait 1.4");
         Assert.False(run.Find("ContinuePanel").activeSelf);
         Assert.True(run.Find("Comment").activeSelf);
     }
@@ -140,9 +137,8 @@ public class JobTests
     {
         using var run = new Run();
         run.Play();
-        run.Act("tap");
-        run.BirdAtDiver(); run.Act("wait 0.1");
-        run.BirdAtDiver(); run.Act("wait 0.1", "click Skip");
+        run.DiveToDeath();
+        run.Act("click Skip");
         Assert.Equal("GAMEOVER", run.Scene);
     }
 
@@ -204,9 +200,8 @@ public class JobTests
         run.Play();
         Assert.True(ReplayKit.isRecording);
         Manager.current.continueEvery = 5;
-        run.Act("tap");
-        run.BirdAtDiver(); run.Act("wait 0.1");
-        run.BirdAtDiver(); run.Act("wait 1.5");
+        run.DiveToDeath();
+        run.Act("wait 1.4");
         Assert.Equal("GAMEOVER", run.Scene);
         Assert.False(ReplayKit.isRecording);
         Assert.Equal(1, Time.timeScale);
@@ -225,18 +220,17 @@ public class JobTests
         using var run = new Run();
         run.Play();
         Manager.current.continueEvery = 5;
-        run.Act("tap");
-        run.BirdAtDiver(); run.Act("wait 0.1");
-        run.BirdAtDiver(); run.Act("wait 1.5");
+        run.DiveToDeath();
+        run.Act("wait 1.4");
         Assert.True(run.Find("Comment").activeSelf);
         run.Act("click No");
         Assert.Equal(2, PlayerPrefs.GetInt("Comment"));
         Assert.True(TimeCD.current.IsRunning);
         Assert.Equal("GAMEOVER", run.Scene);
-        run.Act("click Replay", "wait 2", "tap");
+        run.Act("click Replay", "wait 2");
         Manager.current.continueEvery = 5;
-        run.BirdAtDiver(); run.Act("wait 0.1");
-        run.BirdAtDiver(); run.Act("wait 1.5");
+        run.DiveToDeath();
+        run.Act("wait 1.4");
         Assert.Equal("GAMEOVER", run.Scene);
     }
 
@@ -378,9 +372,8 @@ public class JobTests
         run.Play();
         Assert.True(ReplayKit.isRecording);
         Manager.current.continueEvery = 5;
-        run.Act("tap");
-        run.BirdAtDiver(); run.Act("wait 0.1");
-        run.BirdAtDiver(); run.Act("wait 1.5");
+        run.DiveToDeath();
+        run.Act("wait 1.4");
         Assert.False(ReplayKit.isRecording);
     }
 

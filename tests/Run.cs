@@ -59,6 +59,14 @@ public sealed class Run : IDisposable
     public void BirdAtDiver() =>
         UnityEngine.Object.Instantiate(Manager.current.enemies[0], Player.current.transform.position, Quaternion.identity);
 
+    /// <summary>Jumps into two birds: the last heart goes.</summary>
+    public void DiveToDeath()
+    {
+        Act("tap");
+        BirdAtDiver(); Act("wait 0.1");
+        BirdAtDiver(); Act("wait 0.1");
+    }
+
     public void Dispose()
     {
         Console.SetOut(console);

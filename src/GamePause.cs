@@ -56,11 +56,12 @@ public class GamePause : MonoBehaviour
             }
             yield return null;
         }
-        // Resuming comes only after the countdown finishes, then this component removes itself so
-        // the countdown cannot run again.
+        // Resuming comes only after the countdown finishes; the pause button comes back, and this
+        // component removes itself so the countdown cannot run again.
         Time.timeScale = 1;
         ExtInit.Instance.GetGamePause = false;
         Manager.current.GamepauseText.SetActive(false);
+        Manager.current.GamePause.SetActive(true);
         Destroy(Manager.current.GamepauseText
             .GetComponent<GamePause>());
     }

@@ -190,6 +190,8 @@ public class JobTests
         run.Act("wait 0.8");
         Assert.Equal(1, Time.timeScale);
         Assert.False(run.Find("PauseCountdown").activeSelf);
+        run.Act("click Pause");
+        Assert.Equal(0, Time.timeScale);
     }
 
     [Fact]

@@ -8,7 +8,7 @@ using UnityEngine;
 
 namespace DG.Tweening
 {
-    public enum Ease { Unset, Linear, InSine, OutSine, InOutSine, InQuad, OutQuad, InOutQuad, InCubic, OutCubic, InOutCubic, InBack, OutBack, InOutBack }
+    public enum Ease { Unset, Linear, InQuad, OutQuad, InOutQuad, InBack, OutBack }
     public enum LoopType { Restart, Yoyo }
 
     public class Tween
@@ -37,7 +37,6 @@ namespace DG.Tweening
         public Tween SetTarget(object t) { target = t; return this; }
         public void Pause() => paused = true;
         public void Kill() => DOTween.tweens.Remove(this);
-        public bool IsPlaying() => !paused && DOTween.tweens.Contains(this);
 
         internal void Update()
         {
@@ -60,17 +59,10 @@ namespace DG.Tweening
             switch (ease)
             {
                 case Ease.Linear: return t;
-                case Ease.InSine: return 1 - (float)Math.Cos(t * Math.PI / 2);
-                case Ease.OutSine: return (float)Math.Sin(t * Math.PI / 2);
-                case Ease.InOutSine: return -((float)Math.Cos(Math.PI * t) - 1) / 2;
                 case Ease.InQuad: return t * t;
                 case Ease.InOutQuad: return t < 0.5f ? 2 * t * t : 1 - 2 * (1 - t) * (1 - t);
-                case Ease.InCubic: return t * t * t;
-                case Ease.OutCubic: return 1 - (1 - t) * (1 - t) * (1 - t);
-                case Ease.InOutCubic: return t < 0.5f ? 4 * t * t * t : 1 - 4 * (1 - t) * (1 - t) * (1 - t);
                 case Ease.InBack: return t * t * ((s + 1) * t - s);
                 case Ease.OutBack: return 1 + (t - 1) * (t - 1) * ((s + 1) * (t - 1) + s);
-                case Ease.InOutBack: return t < 0.5f ? 2 * t * t * ((s * 1.525f + 1) * 2 * t - s * 1.525f) : 1 - 2 * (1 - t) * (1 - t) * ((s * 1.525f + 1) * 2 * (1 - t) - s * 1.525f);
                 default: return 1 - (1 - t) * (1 - t);
             }
         }

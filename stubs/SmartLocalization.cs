@@ -12,7 +12,6 @@ namespace SmartLocalization
         Dictionary<string, string> texts = new Dictionary<string, string>();
 
         public static LanguageManager Instance => instance ??= new LanguageManager();
-        public string CurrentlyLoadedLanguage { get; private set; }
 
         public static void SetDontDestroyOnLoad() { }
 
@@ -20,7 +19,6 @@ namespace SmartLocalization
         {
             var file = Path.Combine(UnityEngine.Resources.root, "Localization", code + ".txt");
             texts = File.ReadAllLines(file).Where(l => l.Contains('=')).ToDictionary(l => l.Substring(0, l.IndexOf('=')), l => l.Substring(l.IndexOf('=') + 1));
-            CurrentlyLoadedLanguage = code;
         }
 
         public string GetTextValue(string key) => texts.TryGetValue(key, out var text) ? text : null;

@@ -15,7 +15,6 @@ namespace TMPro
         public float fontSize = 36;
         public bool enableAutoSizing;
 
-        public float alpha { get => color.a; set => color.a = value; }
         public void ForceMeshUpdate() { }
     }
 

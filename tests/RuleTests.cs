@@ -68,8 +68,8 @@ public class RuleTests
         for (int i = 0; i < 900; i++)
         {
             Engine.Frame();
-            min = Mathf.Min(min, bird.transform.position.x);
-            max = Mathf.Max(max, bird.transform.position.x);
+            min = System.Math.Min(min, bird.transform.position.x);
+            max = System.Math.Max(max, bird.transform.position.x);
         }
         return (min, max);
     }

@@ -186,7 +186,6 @@ namespace UnityEngine
 
         public static int GetInt(string key, int defaultValue = 0) => Values.TryGetValue(key, out var v) && int.TryParse(v, out var i) ? i : defaultValue;
         public static string GetString(string key, string defaultValue = "") => Values.TryGetValue(key, out var v) ? v : defaultValue;
-        public static bool HasKey(string key) => Values.ContainsKey(key);
         public static void SetInt(string key, int value) => SetString(key, value.ToString());
 
         public static void SetString(string key, string value)
@@ -204,7 +203,7 @@ namespace UnityEngine
         public static IEnumerable<KeyValuePair<string, string>> All => Values.OrderBy(p => p.Key, StringComparer.Ordinal);
     }
 
-    public enum SystemLanguage { English, French, German, Spanish, Portuguese, Chinese, ChineseSimplified, ChineseTraditional, Russian, Japanese, Italian, Korean }
+    public enum SystemLanguage { English, French, German, Spanish, Portuguese, Chinese, ChineseSimplified, ChineseTraditional, Russian, Japanese }
 
     public static class Application
     {
@@ -240,7 +239,6 @@ namespace UnityEngine.Events
     {
         List<UnityAction> calls = new List<UnityAction>();
         public void AddListener(UnityAction call) => calls.Add(call);
-        public void RemoveListener(UnityAction call) => calls.Remove(call);
         public void Invoke() { foreach (var call in calls.ToList()) call(); }
         internal UnityEvent Copy() { var e = (UnityEvent)MemberwiseClone(); e.calls = calls.ToList(); return e; }
     }
@@ -283,7 +281,6 @@ namespace UnityEngine.Apple.ReplayKit
     public static class ReplayKit
     {
         public static bool isRecording { get; private set; }
-        public static bool APIAvailable => true;
 
         public static bool StartRecording(bool enableMicrophone = false)
         {

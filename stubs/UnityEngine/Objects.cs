@@ -59,10 +59,8 @@ namespace UnityEngine
             foreach (var t in types.Where(t => t != typeof(RectTransform))) AddComponent(t);
         }
 
-        public GameObject gameObject => this;
         public bool activeSelf => active;
         public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
-        public bool CompareTag(string t) => tag == t;
 
         public void SetActive(bool value)
         {
@@ -105,7 +103,6 @@ namespace UnityEngine
         }
 
         public static GameObject FindWithTag(string tag) => Engine.objects.FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
-        public static GameObject Find(string name) => Engine.objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
 
         internal void RemoveComponent(Component c)
         {
@@ -186,7 +183,7 @@ namespace UnityEngine
         internal bool awoken, started;
 
         public Transform transform => gameObject.transform;
-        public string tag { get => gameObject.tag; set => gameObject.tag = value; }
+        public string tag => gameObject.tag;
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
@@ -206,8 +203,6 @@ namespace UnityEngine
                 if (gameObject.activeInHierarchy && awoken) Engine.Send(this, value ? "OnEnable" : "OnDisable");
             }
         }
-
-        public bool isActiveAndEnabled => on && gameObject.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
@@ -221,13 +216,10 @@ namespace UnityEngine
     {
         public Vector3 localPosition, localEulerAngles;
         public Vector3 localScale = Vector3.one;
-        public Quaternion rotation = Quaternion.identity;
         internal Transform parent;
         internal List<Transform> children = new List<Transform>();
 
         public Transform root => parent == null ? this : parent.root;
-        public int childCount => children.Count;
-        public Transform GetChild(int i) => children[i];
 
         public Vector3 position
         {
@@ -246,7 +238,6 @@ namespace UnityEngine
             if (worldPositionStays) position = world;
         }
 
-        public Transform Find(string n) => children.FirstOrDefault(c => c.name == n || c.gameObject.name == n);
         public void Translate(Vector3 v) => localPosition += v;
         public Vector3 TransformDirection(Vector3 v) => v;
     }

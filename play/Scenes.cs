@@ -128,7 +128,7 @@ public static class Scenes
     static Transform Sky()
     {
         var sky = Obj("Sky", null, typeof(FadingGroup));
-        Sprite("Sun", sky.transform).At(1.5f, 3);
+        Sprite("Sun", sky.transform).At(1.5f, 3).GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0);
         Sprite("Cloud", null, typeof(Cloud), typeof(JoinFadingGroup)).At(-1, 2).GetComponent<Cloud>().speed = 0.4f;
         return sky.transform;
     }

@@ -15,6 +15,7 @@ public class JobTests
         Assert.Equal("loop", run.Get<AudioSource>("ExtInit").clip.name);
         Assert.True(run.Get<AudioSource>("ExtInit").isPlaying);
         Assert.Equal(0, run.Find("Title").transform.localPosition.y, 2);
+        Assert.Equal(1, run.Get<SpriteRenderer>("Sun").color.a, 2);
         Assert.Equal("40", UnityHelper.scores["leaderboard_the_highest_dive"]);
         Assert.Equal("3", UnityHelper.achievements["achievement_top_play"]);
         Assert.Contains("Ads: banner shown", run.Output);
@@ -116,7 +117,7 @@ public class JobTests
     }
 
     [Fact]
-    public void ReviveByVideoGoesOnAndSkipEnds()
+    public void ReviveByVideoGoesOnOncePerGame()
     {
         using var run = new Run();
         run.Play();
@@ -209,8 +210,11 @@ public class JobTests
         Assert.Equal(1, Time.timeScale);
         run.Act("wait 1");
         Assert.Equal(0, run.Find("GameOverPanel").transform.localPosition.y, 2);
-        run.Act("click Replay", "wait 1");
+        run.Act("click Replay", "wait 0.4");
         Assert.Equal("GAMEPLAY", run.Scene);
+        Assert.InRange(run.Get<SpriteRenderer>("Sun").color.a, 0.1f, 0.9f);
+        run.Act("wait 1");
+        Assert.Equal(1, run.Get<SpriteRenderer>("Sun").color.a, 2);
         SceneLoader.current.GotoScene("GAMEOVER");
         run.Act("wait 1", "click Home", "wait 0.1");
         Assert.Equal("HOME", run.Scene);

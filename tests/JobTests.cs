@@ -68,7 +68,10 @@ public class JobTests
         Assert.True(Player.GameReady);
         Assert.True(Player.current.transform.position.x < 0);
         Assert.True(run.Find("Main Camera").transform.position.y < start - 2);
-        run.Act("wait 3");
+        float faintest = 1;
+        for (int i = 0; i < 180; i++, Engine.Frame())
+            faintest = System.Math.Min(faintest, run.Get<SpriteRenderer>("Sun").color.a);
+        Assert.True(faintest < 0.5f);
         Assert.False(Player.GameReady);
         Assert.Equal(start + Ladder.height, Player.startingHeight, 2);
         Assert.Equal("50<size=3.2>M", run.Find("Ladder(Clone)").GetComponent<Distance>().dist[0].text);

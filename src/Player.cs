@@ -2,7 +2,7 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// The diver: rises onto the ladder top, jumps on a tap, falls toward the touch, splashes and
+/// The diver: comes down onto the ladder top, jumps on a tap, falls toward the touch, splashes and
 /// climbs the grown ladder, or dies at its last heart. Its events drive the other scripts.
 /// </summary>
 public class Player : MonoBehaviour

@@ -20,11 +20,8 @@ namespace UnityEngine
 
         internal Object CloneShallow() => (Object)MemberwiseClone();
 
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            var go = (original as GameObject ?? (original as Component).gameObject).Clone(null, position);
-            return original is GameObject ? go as T : go.GetComponent(original.GetType()) as T;
-        }
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object =>
+            (original as GameObject).Clone(null, position) as T;
 
         public static void Destroy(Object obj) => DestroyImmediate(obj);
 
@@ -35,8 +32,7 @@ namespace UnityEngine
             else if (obj is Component c) c.gameObject.RemoveComponent(c);
         }
 
-        public static void DontDestroyOnLoad(Object obj) =>
-            (obj as GameObject ?? (obj as Component).gameObject).transform.root.gameObject.keep = true;
+        public static void DontDestroyOnLoad(Object obj) => ((GameObject)obj).transform.root.gameObject.keep = true;
     }
 
     public class ScriptableObject : Object { }

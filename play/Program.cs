@@ -106,7 +106,7 @@ public static class Program
         for (int x = 0; x < image.width; x++)
         {
             var c = image.GetPixel(x, y);
-            if (!c.Equals(plain.GetPixel(x, y)) && (x == 0 || image.GetPixel(x - 1, y).Equals(plain.GetPixel(x - 1, y)) || !image.GetPixel(x - 1, y).Equals(c)))
+            if (!c.Equals(plain.GetPixel(x, y)) && (x == 0 || !c.Equals(image.GetPixel(x - 1, y))))
                 runs += $" x{x}:{c}";
         }
         Console.WriteLine($"ShareImg {image.width}x{image.height}, glyphs at{runs}");

@@ -205,9 +205,7 @@ public class JobTests
         run.Act("click REC");
         run.Play();
         Assert.True(ReplayKit.isRecording);
-        Manager.current.continueEvery = 5;
-        run.DiveToDeath();
-        run.Act("wait 1.4");
+        run.DiveToGameOver();
         Assert.Equal("GAMEOVER", run.Scene);
         Assert.False(ReplayKit.isRecording);
         Assert.Equal(1, Time.timeScale);
@@ -228,18 +226,14 @@ public class JobTests
     {
         using var run = new Run();
         run.Play();
-        Manager.current.continueEvery = 5;
-        run.DiveToDeath();
-        run.Act("wait 1.4");
+        run.DiveToGameOver();
         Assert.True(run.Find("Comment").activeSelf);
         run.Act("click No");
         Assert.Equal(2, PlayerPrefs.GetInt("Comment"));
         Assert.True(TimeCD.current.IsRunning);
         Assert.Equal("GAMEOVER", run.Scene);
         run.Act("click Replay", "wait 2");
-        Manager.current.continueEvery = 5;
-        run.DiveToDeath();
-        run.Act("wait 1.4");
+        run.DiveToGameOver();
         Assert.Equal("GAMEOVER", run.Scene);
     }
 
@@ -380,9 +374,7 @@ public class JobTests
         Assert.False(ReplayKit.isRecording);
         run.Play();
         Assert.True(ReplayKit.isRecording);
-        Manager.current.continueEvery = 5;
-        run.DiveToDeath();
-        run.Act("wait 1.4");
+        run.DiveToGameOver();
         Assert.False(ReplayKit.isRecording);
     }
 

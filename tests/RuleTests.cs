@@ -196,9 +196,7 @@ public class RuleTests
     static void Die(Run run)
     {
         if (run.Scene == "HOME") run.Play();
-        Manager.current.continueEvery = 5;
-        run.DiveToDeath();
-        run.Act("wait 1.4");
+        run.DiveToGameOver();
         Assert.Equal("GAMEOVER", run.Scene);
     }
 

@@ -67,6 +67,14 @@ public sealed class Run : IDisposable
         BirdAtDiver(); Act("wait 0.1");
     }
 
+    /// <summary>The same with no continue offered: the game is over after the death's pause.</summary>
+    public void DiveToGameOver()
+    {
+        Manager.current.continueEvery = 5;
+        DiveToDeath();
+        Act("wait 1.4");
+    }
+
     public void Dispose()
     {
         Console.SetOut(console);

@@ -93,6 +93,14 @@ public static class Scenes
         return animator;
     }
 
+    /// <summary>The screen's exits: each eases the screen out and opens its scene once the ease-out has completed.</summary>
+    static Func<string, UnityAction> Exits(EaseAnimator easeOut, Action easeOutScreen)
+    {
+        string next = null;
+        easeOut.onComplete.AddListener(() => SceneLoader.current.GotoScene(next));
+        return scene => () => { next = scene; easeOutScreen(); };
+    }
+
     static Sprite Blank(string name) => new Sprite { name = name, texture = new Texture2D(1, 1), textureRect = new Rect(0, 0, 1, 1) };
 
     static GameObject Sprite(string name, Transform parent, params Type[] types)
@@ -167,8 +175,9 @@ public static class Scenes
         home.easeOut = Animator(menu, Ease(menu, AnimType.fade, To.To, Vector3.zero, 0.3f));
 
         var m = menu.transform;
-        Call("Play", m, ExtCall.Action.play, () => { global::Home.current.EaseOut(); SceneLoader.current.GotoScene("GAMEPLAY"); });
-        Call("Characters", m, ExtCall.Action.characters, () => { global::Home.current.EaseOut(); SceneLoader.current.GotoScene("CHARACTERS"); });
+        var leave = Exits(home.easeOut, () => global::Home.current.EaseOut());
+        Call("Play", m, ExtCall.Action.play, leave("GAMEPLAY"));
+        Call("Characters", m, ExtCall.Action.characters, leave("CHARACTERS"));
         AudioController audio = null;
         audio = Button("Audio", m, () => audio.SwitchAudio(), 30).AddComponent<AudioController>();
         Call("Rate", m, ExtCall.Action.Rate);
@@ -214,7 +223,7 @@ public static class Scenes
         Button("Previous", buttons.transform, () => c.Previous());
         SelectCharacter select = null;
         select = Button("Select", buttons.transform, () => select.Select()).AddComponent<SelectCharacter>();
-        Button("Back", buttons.transform, () => { CharacterScreen.current.EaseOut(); SceneLoader.current.GotoScene("HOME"); });
+        Button("Back", buttons.transform, Exits(screen.easeOut, () => CharacterScreen.current.EaseOut())("HOME"));
         UI("Diamonds", canvas, typeof(TextMeshProUGUI), typeof(Diamonds));
     }
 
@@ -314,6 +323,7 @@ public static class Scenes
         UI("Diamonds", hud.transform, typeof(TextMeshProUGUI), typeof(Diamonds));
         var scene = canvas.gameObject.AddComponent<GamePlayScene>();
         scene.easeIn = Animator(hud, Ease(hud, AnimType.fade, To.From, Vector3.zero, 0.3f));
+        scene.easeIn.play = EaseAnimator.PlayTrigger.OnStart;
         scene.easeOut = Animator(hud, Ease(hud, AnimType.fade, To.To, Vector3.zero, 0.3f));
         manager.GamePause = Call("Pause", hud.transform, ExtCall.Action.GamePause, () => Manager.current.SetTimeScale(0));
         manager.GamepauseText = UI("PauseCountdown", canvas).Off();
@@ -354,8 +364,10 @@ public static class Scenes
         var over = canvas.gameObject.AddComponent<GameOver>();
         over.easeIn = Animator(panel, Ease(panel, AnimType.Anchor, To.From, new Vector3(0, 800), 0.5f, 0, default, DG.Tweening.Ease.OutBack));
         over.easeOut = Animator(panel, Ease(panel, AnimType.fade, To.To, Vector3.zero, 0.3f));
-        Button("Replay", panel.transform, () => { GameOver.current.EaseOut(); SceneLoader.current.GotoScene("GAMEPLAY"); });
-        Button("Home", panel.transform, () => { GameOver.current.EaseOut(); SceneLoader.current.GotoScene("HOME"); });
+        var leave = Exits(over.easeOut, () => GameOver.current.EaseOut());
+        Button("Replay", panel.transform, leave("GAMEPLAY"));
+        Button("Home", panel.transform, leave("HOME"));
         Call("Share", panel.transform, ExtCall.Action.Share);
+        UI("Diamonds", canvas, typeof(TextMeshProUGUI), typeof(Diamonds));
     }
 }

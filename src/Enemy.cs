@@ -103,7 +103,7 @@ public class Enemy : MonoBehaviour {
 	}
 
 	void PlaceAmirroredEnemy () {
-		GameObject go = Instantiate (Manager.current.enemies [Manager.NextEnemyIndex], new Vector3 (-pointA.x, transform.position.y, transform.position.z), Quaternion.identity);
+		GameObject go = Instantiate (Manager.current.enemies [birdIndex], new Vector3 (-pointA.x, transform.position.y, transform.position.z), Quaternion.identity);
 		go.GetComponent<Enemy>().isMirror = true;
 		go.GetComponent<Enemy>().dir = -dir;
 	}

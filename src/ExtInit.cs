@@ -181,6 +181,7 @@ public class ExtInit : MonoBehaviour
         PlayVideoAward = 0;
         // A finished reward ad adds 5 diamonds, e.g. 12 becomes 17.
         PlayerPrefs.SetInt("diamonds", PlayerPrefs.GetInt("diamonds") + 5);
+        Diamonds.current.UpdateUI();
         PlayerPrefs.SetInt("videoIsOpenTime", 1);
     }
 
@@ -270,6 +271,7 @@ public class ExtInit : MonoBehaviour
             {
                 PlayerPrefs.SetInt("faceBookNumCoin", PlayerPrefs.GetInt("faceBookNumCoin") + 1);
                 PlayerPrefs.SetInt("diamonds", PlayerPrefs.GetInt("diamonds") + 5);
+                Diamonds.current.UpdateUI();
                 Logger.Log("跳转到faceBook");
                 TimeCD.current.OpenTimeCD(1);
             }

@@ -13,7 +13,9 @@ public class SelectCharacter : MonoBehaviour
     private void Awake()
     {
         current = this;
-        character = Player.character;
+        // Character's index is kept across visits, and so is the character it shows.
+        if (character == null)
+            character = Player.character;
     }
 
     private void Start()

@@ -1,6 +1,6 @@
 // Stand-in for the ad and game-service SDK bridge (not its code): it prints and keeps what the game
-// asks for, and answers as the SDK does: a requested video is prepared, a played video finishes and
-// calls ExtInit back, a share completes and calls ExtInit back.
+// asks for, and answers as the SDK does: a requested video is prepared, a played video finishes,
+// calls ExtInit back and the next video is prepared, a share completes and calls ExtInit back.
 using System;
 using System.Collections.Generic;
 
@@ -33,6 +33,7 @@ public static class UnityHelper
         Console.WriteLine("Ads: video played to the end");
         if (ExtInit.Instance.GetResurgenceVideo == 1) ExtInit.Instance.PlayVideoClose();
         else if (ExtInit.Instance.GetPlayVideoAward == 1) ExtInit.Instance.playVideoAwardClose();
+        Unity_GetVideoAD();
     }
 
     public static void Unity_ShareCircle(string text)

@@ -60,6 +60,7 @@ public class JobTests
     {
         using var run = new Run(SystemLanguage.English, ("progress", 2));
         run.Play(invincible: true);
+        Assert.Equal(1, run.Get<CanvasGroup>("HUD").alpha, 2);
         Assert.Equal(new[] { "16<size=3.2>M", "33<size=3.2>M" }, Engine.Objects.Where(g => g.name == "FakeLadder(Clone)").Select(g => g.GetComponent<Distance>().dist[0].text));
         float start = Player.startingHeight;
         Assert.Equal(3 + 2 * Ladder.height, start, 2);
@@ -134,6 +135,11 @@ public class JobTests
         run.Act("wait 1.4");
         Assert.False(run.Find("ContinuePanel").activeSelf);
         Assert.True(run.Find("Comment").activeSelf);
+        run.Act("click No", "wait 1", "click Replay", "wait 3");
+        run.DiveToDeath();
+        run.Act("click Revive", "wait 1.5");
+        Assert.Equal(2, Player.health);
+        Assert.False(run.Find("ContinuePanel").activeSelf);
     }
 
     [Fact]
@@ -205,19 +211,30 @@ public class JobTests
         run.Act("click REC");
         run.Play();
         Assert.True(ReplayKit.isRecording);
-        run.DiveToGameOver();
+        Manager.current.continueEvery = 5;
+        run.DiveToDeath();
+        run.Act("wait 0.5");
+        Assert.Equal(0, run.Get<CanvasGroup>("HUD").alpha, 2);
+        run.Act("wait 0.9");
         Assert.Equal("GAMEOVER", run.Scene);
         Assert.False(ReplayKit.isRecording);
         Assert.Equal(1, Time.timeScale);
-        run.Act("wait 1");
+        run.Act("wait 1", "click Share");
+        Assert.Equal("5", run.Text("Diamonds"));
         Assert.Equal(0, run.Find("GameOverPanel").transform.localPosition.y, 2);
         run.Act("click Replay", "wait 0.4");
+        Assert.Equal("GAMEOVER", run.Scene);
+        Assert.Equal(0, run.Get<CanvasGroup>("GameOverPanel").alpha, 2);
+        run.Act("wait 0.5");
         Assert.Equal("GAMEPLAY", run.Scene);
+        run.Act("wait 0.3");
         Assert.InRange(run.Get<SpriteRenderer>("Sun").color.a, 0.1f, 0.9f);
         run.Act("wait 1");
         Assert.Equal(1, run.Get<SpriteRenderer>("Sun").color.a, 2);
         SceneLoader.current.GotoScene("GAMEOVER");
         run.Act("wait 1", "click Home", "wait 0.1");
+        Assert.Equal("GAMEOVER", run.Scene);
+        run.Act("wait 0.8");
         Assert.Equal("HOME", run.Scene);
     }
 
@@ -267,7 +284,7 @@ public class JobTests
         Assert.Equal("2kenji-up", run.Get<SpriteRenderer>("Character").sprite.name);
         run.Act("click Select");
         Assert.Equal(5, PlayerPrefs.GetInt("diamonds"));
-        run.Act("click Back", "wait 0.1", "click Play", "wait 1");
+        run.Act("click Back", "wait 1", "click Play", "wait 1");
         Assert.Equal("1rosa-up", run.Get<SpriteRenderer>("Player").sprite.name);
     }
 
@@ -278,6 +295,7 @@ public class JobTests
         run.Act("click Share", "click Share", "click Share");
         Assert.Equal("Ich bin aus 0m gesprungen! Schaffst du mehr?|Turmspringen", UnityHelper.shares[0]);
         Assert.Equal(10, PlayerPrefs.GetInt("diamonds"));
+        Assert.Equal("10", run.Text("Diamonds"));
     }
 
     [Fact]
@@ -286,6 +304,7 @@ public class JobTests
         using var run = new Run();
         run.Act("click VideoAward");
         Assert.Equal(5, PlayerPrefs.GetInt("diamonds"));
+        Assert.Equal("5", run.Text("Diamonds"));
         Assert.Equal(0, ExtInit.Instance.GetPlayVideoAward);
     }
 

@@ -101,11 +101,18 @@ public class RuleTests
         run.Act("wait 0.1");
         Assert.Equal(before + 6, Engine.Objects.Count(g => g.GetComponent<Enemy>()));
         for (int i = 0; i < 6; i++)
-            Object.Instantiate(Manager.current.enemies[0], new Vector3(1.5f, 50 + i), Quaternion.identity).GetComponent<Enemy>().dir = 1;
+        {
+            // Each bird of its own type, with birdIndex as Manager.CallAntagonist sets it.
+            var bird = Object.Instantiate(Manager.current.enemies[i % 3], new Vector3(1.5f, 50 + i), Quaternion.identity).GetComponent<Enemy>();
+            bird.dir = 1;
+            bird.birdIndex = i % 3;
+        }
         run.Act("wait 0.1");
         var mirrors = Engine.Objects.Select(g => g.GetComponent<Enemy>()).Where(e => e && e.isMirror && e.transform.position.y >= 30).ToList();
         Assert.NotEmpty(mirrors);
         Assert.All(mirrors, e => Assert.True(e.transform.position.x < -0.7f && e.transform.position.y >= 50));
+        Assert.All(mirrors, e => Assert.Equal(Manager.current.enemies[(int)(e.transform.position.y - 50) % 3].GetComponent<Enemy>().type, e.type));
+        Assert.Contains(mirrors, e => e.type != Enemy.BirdType.Medium);
         run.Act("wait 0.1");
         Assert.Equal(mirrors.Count, Engine.Objects.Count(g => g.GetComponent<Enemy>() && g.GetComponent<Enemy>().isMirror));
     }
@@ -231,5 +238,16 @@ public class RuleTests
         Assert.Equal("0walter", Player.character);
         run.Act("click Next", "wait 1", "click Next", "wait 1");
         Assert.Equal("0walter-up", run.Get<SpriteRenderer>("Character").sprite.name);
+    }
+
+    [Fact]
+    public void TheCharactersScreenShowsTheLastBrowsedOneAgain()
+    {
+        using var run = new Run();
+        run.Act("click Characters", "wait 1", "click Next", "wait 1", "click Back", "wait 1", "click Characters", "wait 1");
+        Assert.Equal("1rosa-up", run.Get<SpriteRenderer>("Character").sprite.name);
+        Assert.Equal("20", run.Text("SelectLabel"));
+        run.Act("click Next", "wait 1");
+        Assert.Equal("2kenji-up", run.Get<SpriteRenderer>("Character").sprite.name);
     }
 }

@@ -69,7 +69,7 @@ public class Character : MonoBehaviour
         GetComponent<EaseAnimator>().animations[2].InitiateTween();
 		GetComponent<EaseAnimator>().Play(2);
 
-		yield return new WaitForSecondsRealtime(GetComponent<EaseAnimator>().animations[1].duration + 0.1f);
+		yield return new WaitForSecondsRealtime(GetComponent<EaseAnimator>().animations[2].duration + 0.1f);
 
 		int i = index;
 		i--;

@@ -105,6 +105,10 @@ public class EaseAnimation : MonoBehaviour
         if (OnPlay != null)
             OnPlay.Invoke();
 
+        // A non-looping tween is kept after it completes; the new run replaces it.
+        if (myTween != null)
+            myTween.Kill();
+
         switch (animType)
         {
             case AnimType.Position:

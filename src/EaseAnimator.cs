@@ -77,9 +77,10 @@ public class EaseAnimator : MonoBehaviour {
 
     IEnumerator OnCompleteListener()
     {
-        // Completion is estimated from the last entry's duration and delay plus 0.5 s, in scaled
-        // time. An empty array makes this index out of range.
-        yield return new WaitForSeconds(animations[animations.Length - 1].duration + animations[animations.Length - 1].effectiveDelay + 0.5f);
+        // Completion is estimated from the last set entry's duration and delay plus 0.5 s, in scaled
+        // time; with no entry set, 0.5 s.
+        EaseAnimation last = System.Array.FindLast(animations, anim => anim != null);
+        yield return new WaitForSeconds((last != null ? last.duration + last.effectiveDelay : 0) + 0.5f);
                 
         if (onComplete != null)
             onComplete.Invoke();

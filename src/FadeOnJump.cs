@@ -6,6 +6,8 @@ using UnityEngine;
 /// </summary>
 public class FadeOnJump : MonoBehaviour {
 
+	Tween fade;
+
 	void OnEnable(){
 		Player.OnJump += OnJump;
 		Player.OnIdle += OnIdle;
@@ -19,10 +21,12 @@ public class FadeOnJump : MonoBehaviour {
 	}
 
 	void OnJump(){
-		GetComponent<SpriteRenderer> ().DOFade (0.5f, 0.7f);
+		fade = GetComponent<SpriteRenderer> ().DOFade (0.5f, 0.7f);
 	}
 
 	void OnIdle () {
+		// A half-fade still running would override the restored alpha.
+		if (fade != null) fade.Kill ();
 		GetComponent<SpriteRenderer> ().DOFade (1, 0f);
 	}
 }

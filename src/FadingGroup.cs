@@ -42,6 +42,8 @@ public class FadingGroup : MonoBehaviour {
 		isFadingIn = value < transparency;
 		isFadingOut = !isFadingIn;
 
+		// A fade still running would write transparency too, and its completion would end this one.
+		if (tweener != null) tweener.Kill ();
         tweener = DOTween.To (()=> transparency, x=> transparency = x, value, duration)
 		.OnComplete (Done);
 	}

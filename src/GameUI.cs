@@ -26,9 +26,8 @@ public class GameUI : MonoBehaviour {
     {
         if (!PlayVideoBannerShow.current.GetIsVideoPrepared)
         {
-            // fixedDeltaTime is a constant step rather than frame time, so the 2-second interval
-            // counts in steps, not seconds.
-            time += Time.fixedDeltaTime;
+            // Real time, so the interval is 2 seconds at any frame rate.
+            time += Time.unscaledDeltaTime;
             if (time>2)
             {
                 Logger.LogError("当前没有视屏看 请求视屏");

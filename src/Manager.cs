@@ -577,7 +577,7 @@ public class Manager : MonoBehaviour
         if (Manager.lastAntagSide == antag.dir)
         {
             AntagSideCount++;
-            if (AntagSideCount >= 2)
+            if (AntagSideCount > 2)
             {
                 antag.dir = -Manager.lastAntagSide;
             }

@@ -118,12 +118,21 @@ namespace DG.Tweening
         }
     }
 
-    /// <summary>The editor-made tween component: DOPlay scales its object to endValue and back.</summary>
+    /// <summary>The editor-made tween component, its one tween kept: DORestart rewinds it and plays it
+    /// again, scaling its object to endValue and back.</summary>
     public class DOTweenAnimation : MonoBehaviour
     {
         public Vector3 endValue = Vector3.one * 1.1f;
         public float duration = 0.5f;
+        Tween tween;
+        Vector3 start;
 
-        public void DOPlay() => transform.DOScale(endValue, duration).SetLoops(2, LoopType.Yoyo);
+        public void DORestart()
+        {
+            if (tween == null) start = transform.localScale;
+            else tween.Kill();
+            transform.localScale = start;
+            tween = transform.DOScale(endValue, duration).SetLoops(2, LoopType.Yoyo);
+        }
     }
 }

@@ -130,6 +130,7 @@ public class JobTests
         Assert.Contains("Ads: video played to the end", run.Output);
         Assert.Equal(2, Player.health);
         Assert.Equal(1, run.Get<Image>("Heart2").color.a);
+        Assert.Equal(1, run.Get<SpriteRenderer>("LadderTop").color.a);
         Assert.False(run.Find("ContinuePanel").activeSelf);
         run.DiveToDeath();
         run.Act("wait 1.4");

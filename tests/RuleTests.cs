@@ -149,11 +149,16 @@ public class RuleTests
         var anims = new[] { go, go, off, go }.Select((g, i) => g.AddComponent<EaseAnimation>()).ToArray();
         new[] { 0.2f, 0.3f, 5f, 0.1f }.Select((d, i) => anims[i].delay = d).ToList();
         var animator = go.AddComponent<EaseAnimator>();
-        animator.animations = anims;
+        animator.animations = anims.Append(null).ToArray();
+        animator.onComplete = new UnityEngine.Events.UnityEvent();
+        int completed = 0;
+        animator.onComplete.AddListener(() => completed++);
         animator.Play();
         Assert.Equal(new[] { 0.2f, 0.5f, 0f, 0.6f }, anims.Select(a => (float)System.Math.Round(a.effectiveDelay, 3)));
         run.Act("wait 1");
         Assert.Equal(0.1f, anims[3].effectiveDelay);
+        run.Act("wait 0.2");
+        Assert.Equal(1, completed);
     }
 
     [Fact]

@@ -9,7 +9,7 @@ public class Helper : MonoBehaviour {
     public static Sprite[] spriteNumbers;
 
     [Header("SOCIAL SHARING IMAGE")]
-    static int litterSpacing = 10;
+    static int letterSpacing = 10;
     static float portionX = 0.5F; //The location of the X axis
     static float portionY = 0.5F; //Position of the Y axis
 
@@ -120,7 +120,7 @@ public class Helper : MonoBehaviour {
 
 		// Total width assumes every glyph is as wide as the first; half of it shifts the run so it
 		// is centred on portionX.
-		int myFuckinMath = 1 * litterSpacing * sequence.Length + ((int)spriteNumbers[sequence[0]].textureRect.width * sequence.Length);
+		int totalWidth = letterSpacing * sequence.Length + ((int)spriteNumbers[sequence[0]].textureRect.width * sequence.Length);
 		Texture2D newShareTexture = new Texture2D(textureWidth, textureHeight, TextureFormat.RGBA32, false);
 		newShareTexture.SetPixels(shareTexture.GetPixels());
 		newShareTexture.Apply();
@@ -136,10 +136,10 @@ public class Helper : MonoBehaviour {
 			int height = (int)sprite.textureRect.height;
 			int startingX = textureWidth - width - position - offsetX;
 			int startingY = offsetY;
-			int fuckingX = startingX + (myFuckinMath / 2);
+			int centredX = startingX + (totalWidth / 2);
 
 			Color[] c1 = sprite.texture.GetPixels((int)sprite.textureRect.x, (int)sprite.textureRect.y, width, height);
-			Color[] c2 = newShareTexture.GetPixels(fuckingX, startingY, width, height);
+			Color[] c2 = newShareTexture.GetPixels(centredX, startingY, width, height);
 
 			//Alpha blend the pixel (https://en.wikipedia.org/wiki/Alpha_compositing)
 			for (int j = 0; j < c1.Length; j++) {
@@ -165,10 +165,10 @@ public class Helper : MonoBehaviour {
 
 			}
 
-			newShareTexture.SetPixels(fuckingX, startingY, width, height, c2);
+			newShareTexture.SetPixels(centredX, startingY, width, height, c2);
 			newShareTexture.Apply();
 
-			position = position + width + litterSpacing;
+			position = position + width + letterSpacing;
 		}
 
 		return newShareTexture;

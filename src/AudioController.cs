@@ -11,7 +11,7 @@ public class AudioController : MonoBehaviour
     void Start()
     {
         // Saved as 0 or 1; with no saved key, audio starts on.
-        AudioListener.volume = (float)PlayerPrefs.GetInt("audio", 1);
+        AudioListener.volume = PlayerPrefs.GetInt("audio", 1);
 
         state = AudioListener.volume == 0 ? "AUDIOOFF" : "AUDIOON";
 

@@ -62,7 +62,7 @@ public class EaseAnimation : MonoBehaviour
     private void Awake()
     {
         // Looping tweens are killed on completion; non-looping ones are kept.
-        autoKill = loopType == LoopingType.None ? false : true;
+        autoKill = loopType != LoopingType.None;
         effectiveDelay = delay;
         // Runs in Awake so From animations snap to their starting value before the first frame is
         // drawn.
@@ -91,12 +91,12 @@ public class EaseAnimation : MonoBehaviour
     }
 
     /// <summary>
-    /// When ITS is true, the wait uses real time and the tween updates unscaled, so both run while
-    /// timeScale is 0.
+    /// When ignoreTimescale is true, the wait uses real time and the tween updates unscaled, so both
+    /// run while timeScale is 0.
     /// </summary>
-    IEnumerator EnumExecute(bool ITS)
+    IEnumerator EnumExecute(bool ignoreTimescale)
     {
-        if (ITS)
+        if (ignoreTimescale)
             yield return new WaitForSecondsRealtime(effectiveDelay);
         else
             yield return new WaitForSeconds(effectiveDelay);
@@ -112,30 +112,30 @@ public class EaseAnimation : MonoBehaviour
         switch (animType)
         {
             case AnimType.Position:
-                myTween = transform.DOLocalMove(target, duration).SetEase(easeType).OnComplete(OnTweenComplete).SetAutoKill(autoKill).SetUpdate(ITS);
+                myTween = transform.DOLocalMove(target, duration).SetEase(easeType).OnComplete(OnTweenComplete).SetAutoKill(autoKill).SetUpdate(ignoreTimescale);
                 break;
 
             case AnimType.Anchor:
-                myTween = GetComponent<RectTransform>().DOAnchorPos(target, duration).SetEase(easeType).OnComplete(OnTweenComplete).SetAutoKill(autoKill).SetUpdate(ITS);
+                myTween = GetComponent<RectTransform>().DOAnchorPos(target, duration).SetEase(easeType).OnComplete(OnTweenComplete).SetAutoKill(autoKill).SetUpdate(ignoreTimescale);
                 break;
 
             case AnimType.Rotation:
-                myTween = transform.DOLocalRotate(new Vector3(target.x, target.y, target.z), duration).SetEase(easeType).OnComplete(OnTweenComplete).SetAutoKill(autoKill).SetUpdate(ITS);
+                myTween = transform.DOLocalRotate(target, duration).SetEase(easeType).OnComplete(OnTweenComplete).SetAutoKill(autoKill).SetUpdate(ignoreTimescale);
                 break;
 
             case AnimType.Scale:
-                myTween = transform.DOScale(target, duration).SetEase(easeType).OnComplete(OnTweenComplete).SetAutoKill(autoKill).SetUpdate(ITS);
+                myTween = transform.DOScale(target, duration).SetEase(easeType).OnComplete(OnTweenComplete).SetAutoKill(autoKill).SetUpdate(ignoreTimescale);
                 break;
             case AnimType.UIscale:
-                myTween = GetComponent<RectTransform>().DOScale(target, duration).SetEase(easeType).OnComplete(OnTweenComplete).SetAutoKill(autoKill).SetUpdate(ITS);
+                myTween = GetComponent<RectTransform>().DOScale(target, duration).SetEase(easeType).OnComplete(OnTweenComplete).SetAutoKill(autoKill).SetUpdate(ignoreTimescale);
                 break;
 
             case AnimType.fade:
                 // Fade uses target.x as alpha and prefers a CanvasGroup over a SpriteRenderer.
                 if (GetComponent<CanvasGroup>() != null)
-                    myTween = GetComponent<CanvasGroup>().DOFade(target.x, duration).SetEase(easeType).OnComplete(OnTweenComplete).SetAutoKill(autoKill).SetUpdate(ITS);
+                    myTween = GetComponent<CanvasGroup>().DOFade(target.x, duration).SetEase(easeType).OnComplete(OnTweenComplete).SetAutoKill(autoKill).SetUpdate(ignoreTimescale);
                 else
-                    myTween = GetComponent<SpriteRenderer>().DOFade(target.x, duration).SetEase(easeType).OnComplete(OnTweenComplete).SetAutoKill(autoKill).SetUpdate(ITS);
+                    myTween = GetComponent<SpriteRenderer>().DOFade(target.x, duration).SetEase(easeType).OnComplete(OnTweenComplete).SetAutoKill(autoKill).SetUpdate(ignoreTimescale);
                 break;
 
             default:

@@ -283,11 +283,11 @@ public class ExtInit : MonoBehaviour
     {
         Logger.LogError("开始展示排行榜了");
         // Calls once for each of the five board ids.
-        UnityHelper.Unity_ShowLeaderboards("leaderboard_the_highest_dive");
-        UnityHelper.Unity_ShowLeaderboards("leaderboard_most_failed_dive");
-        UnityHelper.Unity_ShowLeaderboards("leaderboard_most_gems_collected");
-        UnityHelper.Unity_ShowLeaderboards("leaderboard_most_dive_completed");
-        UnityHelper.Unity_ShowLeaderboards("leaderboard_tatal_diving_distance");
+        UnityHelper.Unity_ShowLeaderboards(GlobalEnum.leaderboard_the_highest_dive);
+        UnityHelper.Unity_ShowLeaderboards(GlobalEnum.leaderboard_most_failed_dive);
+        UnityHelper.Unity_ShowLeaderboards(GlobalEnum.leaderboard_most_gems_collected);
+        UnityHelper.Unity_ShowLeaderboards(GlobalEnum.leaderboard_most_dive_completed);
+        UnityHelper.Unity_ShowLeaderboards(GlobalEnum.leaderboard_tatal_diving_distance);
     }
 
     public void SetLeaderboards()
@@ -301,25 +301,25 @@ public class ExtInit : MonoBehaviour
         string HighMeter = PlayerPrefs.GetInt("HighMeter").ToString();
         string DiveNum = PlayerPrefs.GetInt("DiveDieNum").ToString();
 
-        UnityHelper.Unity_ShowLeaderboardsScore("leaderboard_the_highest_dive", HighMeter);
-        UnityHelper.Unity_ShowLeaderboardsScore("leaderboard_most_failed_dive", DiveNum);
-        UnityHelper.Unity_ShowLeaderboardsScore("leaderboard_most_gems_collected", gatherDiamonsd);
-        UnityHelper.Unity_ShowLeaderboardsScore("leaderboard_most_dive_completed", Achievement);
-        UnityHelper.Unity_ShowLeaderboardsScore("leaderboard_tatal_diving_distance", SumMeter);
+        UnityHelper.Unity_ShowLeaderboardsScore(GlobalEnum.leaderboard_the_highest_dive, HighMeter);
+        UnityHelper.Unity_ShowLeaderboardsScore(GlobalEnum.leaderboard_most_failed_dive, DiveNum);
+        UnityHelper.Unity_ShowLeaderboardsScore(GlobalEnum.leaderboard_most_gems_collected, gatherDiamonsd);
+        UnityHelper.Unity_ShowLeaderboardsScore(GlobalEnum.leaderboard_most_dive_completed, Achievement);
+        UnityHelper.Unity_ShowLeaderboardsScore(GlobalEnum.leaderboard_tatal_diving_distance, SumMeter);
     }
 
     public void SetAchievement()
     {
         Logger.LogError("开始储存成就了");
         string Achievement = PlayerPrefs.GetInt("Achievement").ToString();
-        UnityHelper.Unity_IncrementAchievement("achievement_good_start", Achievement);
-        UnityHelper.Unity_IncrementAchievement("achievement_dive_expert", Achievement);
-        UnityHelper.Unity_IncrementAchievement("achievement_dive_star", Achievement);
-        UnityHelper.Unity_IncrementAchievement("achievement_i_love_diving", Achievement);
-        UnityHelper.Unity_IncrementAchievement("achievement_record_holder", Achievement);
-        UnityHelper.Unity_IncrementAchievement("achievement_dive_god", Achievement);
-        UnityHelper.Unity_IncrementAchievement("achievement_undefeatable", Achievement);
-        UnityHelper.Unity_IncrementAchievement("achievement_top_play", Achievement);
+        UnityHelper.Unity_IncrementAchievement(GlobalEnum.achievement_good_start, Achievement);
+        UnityHelper.Unity_IncrementAchievement(GlobalEnum.achievement_dive_expert, Achievement);
+        UnityHelper.Unity_IncrementAchievement(GlobalEnum.achievement_dive_star, Achievement);
+        UnityHelper.Unity_IncrementAchievement(GlobalEnum.achievement_i_love_diving, Achievement);
+        UnityHelper.Unity_IncrementAchievement(GlobalEnum.achievement_record_holder, Achievement);
+        UnityHelper.Unity_IncrementAchievement(GlobalEnum.achievement_dive_god, Achievement);
+        UnityHelper.Unity_IncrementAchievement(GlobalEnum.achievement_undefeatable, Achievement);
+        UnityHelper.Unity_IncrementAchievement(GlobalEnum.achievement_top_play, Achievement);
     }
 
     #endregion

@@ -2,8 +2,7 @@ using System.Collections;
 using UnityEngine;
 using System.Collections.Generic;
 
-public class
-	PlayVideoBannerShow : MonoBehaviour
+public class PlayVideoBannerShow : MonoBehaviour
 {
 	public static PlayVideoBannerShow current;
 	

@@ -4,7 +4,7 @@ using UnityEngine.Apple.ReplayKit;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>One test a job of shared/jobs.md, driven as a player drives the start program.</summary>
+/// <summary>One test for each thing a player does, driven as a player drives the start program.</summary>
 public class JobTests
 {
     [Fact]
